@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 
@@ -61,12 +62,12 @@ namespace Birthday_Stars
                         s.Rasi = br.ReadString();
                         s.Natm = br.ReadString();
                         // Dates and the flag are stored as strings, so they are parsed with the
-                        // current culture used when they were written.
-                        s.birthdt = Convert.ToDateTime(br.ReadString());
+                        // invariant culture they were written in, whatever the regional settings.
+                        s.birthdt = Convert.ToDateTime(br.ReadString(), CultureInfo.InvariantCulture);
                         s.isWeddt = Convert.ToBoolean(br.ReadString());
                         if (s.isWeddt == true)
                         {
-                            s.weddt = Convert.ToDateTime(br.ReadString());
+                            s.weddt = Convert.ToDateTime(br.ReadString(), CultureInfo.InvariantCulture);
                         }
                         st.Add(s);
                     }
@@ -85,24 +86,25 @@ namespace Birthday_Stars
         {
             try
             {
-                // FileMode.Create truncates the file, so the whole list is rewritten on every
-                // save.
-                using (BinaryWriter bw = new BinaryWriter(new FileStream(path, FileMode.Create, FileAccess.Write)))
+                // The list is written to memory first, so a failed record leaves the file as it
+                // was; then the whole list rewrites the file on every save.
+                using (BinaryWriter bw = new BinaryWriter(new MemoryStream()))
                 {
                     foreach (BirthdayStar s in stars)
                     {
                         bw.Write(s.Name);
                         bw.Write(s.Rasi);
                         bw.Write(s.Natm);
-                        bw.Write(s.birthdt.ToString());
+                        bw.Write(s.birthdt.ToString(CultureInfo.InvariantCulture));
                         bw.Write(s.isWeddt.ToString());
                         // Skipping the wedding date when the flag is false keeps the layout
                         // GetStars expects.
                         if (s.isWeddt == true)
                         {
-                            bw.Write(s.weddt.ToString());
+                            bw.Write(s.weddt.ToString(CultureInfo.InvariantCulture));
                         }
                     }
+                    File.WriteAllBytes(path, ((MemoryStream)bw.BaseStream).ToArray());
                     bw.Close();
                 }
             }

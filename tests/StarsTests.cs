@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
@@ -38,12 +39,17 @@ namespace Birthday_Stars
         {
             DateTime birth = new DateTime(1990, 4, 14, 6, 30, 0);
             DateTime wedding = new DateTime(2015, 11, 2);
+            // Saved under day-first regional settings, loaded under month-first ones.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("en-GB");
             Stars.SaveStars(new List<BirthdayStar>
             {
                 new BirthdayStar("Anbu", "மேஷம்", "அஸ்வினி", birth, true, wedding),
                 new BirthdayStar("Kavya", "Rishabam", "Rohini", birth.AddDays(1), false)
             });
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
             List<BirthdayStar> stars = Stars.GetStars();
+            CultureInfo.CurrentCulture = culture;
             Assert.Equal(2, stars.Count);
             Assert.Equal(new[] { "Anbu", "மேஷம்", "அஸ்வினி" }, new[] { stars[0].Name, stars[0].Rasi, stars[0].Natm });
             Assert.Equal(birth, stars[0].birthdt);
@@ -73,9 +79,12 @@ namespace Birthday_Stars
             Assert.Null(Stars.GetStars());
             Assert.Equal(1, boxes);
 
+            // A failed save leaves the saved list as it was.
+            Stars.SaveStars(new List<BirthdayStar> { new BirthdayStar("Kavya", "Rishabam", "Rohini", DateTime.Today, false) });
             BirthdayStar nameless = new BirthdayStar(null, "Simmam", "Magam", DateTime.Today, false);
             Stars.SaveStars(new List<BirthdayStar> { nameless });
             Assert.Equal(2, boxes);
+            Assert.Equal("Kavya", Stars.GetStars()[0].Name);
         }
     }
 }
